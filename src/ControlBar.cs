@@ -59,8 +59,8 @@ public class ControlBar : MonoBehaviour {
 
 	public void deleteDown(){
 		Soundmanager.instance.playSFX("sfx_button");
-		// Removal is left to the scene, keyed by idAcc.
-		int idACc = currentItem.GetComponent<AccItem>().idAcc;
+		// Removal is left to the scene, keyed by the item's place in accList.
+		int idACc = scene.accList.IndexOf(currentItem);
 		scene.revAcc(idACc);
 	}
 }

@@ -102,7 +102,7 @@ public class WearingScript : MonoBehaviour
         // do nothing.
         if(accCount == 0)
         {
-            Soundmanager.instance.playSFX("sfx_cartoon2 ");
+            Soundmanager.instance.playSFX("sfx_cartoon2");
             item.SetActive(false);
             item2.SetActive(true);
             accList.Add(item2);
@@ -165,8 +165,8 @@ public class WearingScript : MonoBehaviour
                 accItem.transform.localPosition = new Vector3(0, 3);
                 accItem.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Cloth/OtherAcc/Acc " + idAcc);         
 
-                // idAcc stores the list index at creation, which revAcc uses as an index; it is
-                // not renumbered when an earlier item is removed.
+                // idAcc stores the list index at creation; it is not renumbered when an earlier
+                // item is removed, so deleting looks the item up in accList instead.
                 accItem.GetComponent<AccItem>().idAcc = accCount;
                 accItem.GetComponent<AccItem>().idType = idAcc;            
                 accList.Add(accItem);
