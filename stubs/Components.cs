@@ -66,7 +66,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		public bool isPlaying { get; private set; }
+		bool playing;
 
 		public void PlayOneShot(AudioClip shot)
 		{
@@ -75,13 +75,14 @@ namespace UnityEngine
 
 		public void Play()
 		{
-			isPlaying = true;
+			playing = true;
 			Engine.Print("sound " + clip.name + (loop ? " (loop)" : ""));
 		}
 
 		public void Stop()
 		{
-			isPlaying = false;
+			if (playing) Engine.Print("sound stop " + clip.name);
+			playing = false;
 		}
 	}
 
