@@ -59,8 +59,10 @@ public class ControlBar : MonoBehaviour {
 
 	public void deleteDown(){
 		Soundmanager.instance.playSFX("sfx_button");
-		// Removal is left to the scene, keyed by the item's place in accList.
+		// Removal is left to the scene, keyed by the item's place in accList; an item already
+		// deleted is no longer there.
 		int idACc = scene.accList.IndexOf(currentItem);
-		scene.revAcc(idACc);
+		if (idACc >= 0)
+			scene.revAcc(idACc);
 	}
 }

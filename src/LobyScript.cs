@@ -352,11 +352,12 @@ public class LobyScript : MonoBehaviour
 		{
 			cherry.GetComponent<Collider2D>().enabled = true;
 		}
-		if (cust_1 != null)
+		// Only a customer whose order bubble is up takes a tap again; one walking in or out stays off.
+		if (cust_1 != null && cust_1.bubleOrder.transform.localScale.x != 0)
 		{
 			cust_1.GetComponent<Collider2D>().enabled = true;
 		}
-		if (cust_2 != null)
+		if (cust_2 != null && cust_2.bubleOrder.transform.localScale.x != 0)
 		{
 			cust_2.GetComponent<Collider2D>().enabled = true;
 		}

@@ -105,8 +105,11 @@ public class WearingTests
 		added[1].GetComponent<AccItem>().startDrag();
 		Game.run("call accBar deleteDown");
 		added[3].GetComponent<AccItem>().startDrag();
-		Game.run("call accBar deleteDown", "wait 0.1");
+		Game.run("call accBar deleteDown", "call accBar deleteDown", "wait 0.1");
 		Assert.Equal(new[] { added[0], added[2] }, wear.accList);
 		Assert.True(added[2].activeInHierarchy);
+		// a second tap on delete takes no other place: still two more fit, not three
+		Game.run("call \"Scene Manager\" addAcc 1", "call \"Scene Manager\" addAcc 1", "call \"Scene Manager\" addAcc 1");
+		Assert.Equal(4, wear.accList.Count);
 	}
 }
