@@ -36,9 +36,9 @@ public class CustomerScript : MonoBehaviour {
 		idChara = idCust;
 		if(itsNew){
 			// The int Random.Range excludes max: dress 1–3, hair and face 1–6.
-			currentDress = (int)Random.Range(1, 4);
-			currentHair = (int)Random.Range(1, 7);
-			currentFace = (int)Random.Range(1, 7);
+			currentDress = Random.Range(1, 4);
+			currentHair = Random.Range(1, 7);
+			currentFace = Random.Range(1, 7);
             if (idCust == 1)
             {
                 Reg.custDress = currentDress;
@@ -92,8 +92,8 @@ public class CustomerScript : MonoBehaviour {
 		}
 
 		// With an empty list Count is 0, and the indexing below throws when itsNew is true.
-		rCloth = (int)Random.Range(0, clothList.Count);
-		rPol  = (int)Random.Range(0, polaList.Count);
+		rCloth = Random.Range(0, clothList.Count);
+		rPol  = Random.Range(0, polaList.Count);
 		Debug.Log("randCloth: " + rCloth);
 		Debug.Log("randPatern: " + rPol);
 
@@ -197,7 +197,7 @@ public class CustomerScript : MonoBehaviour {
 		// are local position, 3 is uniform scale and 4 is z rotation.
 		for(int i = 1; i < 4; i++){
 			if(Reg.accProperties[i, 0] != 0){
-				accItem = (GameObject)Instantiate(Resources.Load<GameObject>("Cloth/OtherAcc/Acc"));
+				accItem = Instantiate(Resources.Load<GameObject>("Cloth/OtherAcc/Acc"));
 				accItem.transform.SetParent(accContainer.transform);
 				// Local values are set after parenting, so they are relative to accContainer.
 				accItem.transform.localScale = new Vector3(Reg.accProperties[i, 3], Reg.accProperties[i, 3]);
