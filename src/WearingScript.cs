@@ -252,28 +252,28 @@ public class WearingScript : MonoBehaviour
         // accessories the total is at most 40 + 40 + 60 = 140.
         Reg.plusMoney = 0;
 
-        int idPola = 0;
-        int idUkuran = 0;
+        int clothOrder = 0;
+        int paternOrder = 0;
 
         // When both order flags are set, order2 wins here, while Start gives order 1 priority for
         // the character.
         if (Reg.order == true)
         {
-            idPola = Reg.clothOrder1;
-            idUkuran = Reg.paternOrder1;
+            clothOrder = Reg.clothOrder1;
+            paternOrder = Reg.paternOrder1;
         }
         if (Reg.order2 == true)
         {
-            idPola = Reg.clothOrder2;
-            idUkuran = Reg.paternOrder2;
+            clothOrder = Reg.clothOrder2;
+            paternOrder = Reg.paternOrder2;
         }
         
-        if(Reg.idCloth == idPola)
+        if(Reg.idCloth == clothOrder)
             Reg.plusMoney += 40;
         else
             Reg.plusMoney += 20;
 
-        if (Reg.idPola == idUkuran)
+        if (Reg.idPola == paternOrder)
             Reg.plusMoney += 40;
         else
             Reg.plusMoney += 20;
