@@ -120,9 +120,8 @@ public class WearingScript : MonoBehaviour
 
         LeanTween.moveLocalX(bar, -170, 0.5f).setEase(LeanTweenType.easeOutBack);
 
-        float scroll_position = scroll.GetComponent<Scrollbar>().value;
         // Tweens the scrollbar from its current value to 1 over one second.
-        LeanTween.value(scroll, scrollReset, scroll_position, 1f, 1f);
+        LeanTween.value(scroll, scrollReset, scroll.GetComponent<Scrollbar>().value, 1f, 1f);
     }
 
     void scrollReset(float val)
