@@ -61,8 +61,8 @@ public class ControlBar : MonoBehaviour {
 		Soundmanager.instance.playSFX("sfx_button");
 		// Removal is left to the scene, keyed by the item's place in accList; an item already
 		// deleted is no longer there.
-		int idACc = scene.accList.IndexOf(currentItem);
-		if (idACc >= 0)
-			scene.revAcc(idACc);
+		int accIndex = scene.accList.IndexOf(currentItem);
+		if (accIndex >= 0)
+			scene.revAcc(accIndex);
 	}
 }
